@@ -57,8 +57,8 @@ public static class Host {
 		send("Start");
 	}
 
-	static void send (string message, object value = null) {
-		foreach (GameObject o in GameObject.scene.ToArray()) o.SendMessage(message, value);
+	static void send (string message) {
+		foreach (GameObject o in GameObject.scene.ToArray()) o.SendMessage(message);
 	}
 
 	static void frame () {
