@@ -374,6 +374,9 @@ public class PlanePlayerControls : MonoBehaviour {
 		RestartTime = Time.time;
 		transform.position = InitPosition;
 		transform.rotation = InitOrientation;
+		euler = Vector3.zero;
+		rigidbody.velocity = Vector3.zero;
+		forwardForce = 0.0f;
 		Porte.currentDoor = 1;
 		Explosion.collisionCount=0;
 		finished = false;

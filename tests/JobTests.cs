@@ -85,6 +85,7 @@ public class JobTests {
 		Host.command("enter Porte 1");
 		Host.command("wait 0.5");
 		Host.command("enter Water");
+		Host.command("tilt 0 0 0");
 		Host.command("tap 900 600");
 		Assert.Equal(Vector3.zero, Host.plane.transform.position);
 		Assert.Equal(new Quaternion(0, 0, 0, 1), Host.plane.transform.rotation);
@@ -97,6 +98,12 @@ public class JobTests {
 		}
 		Host.command("wait 1");
 		Assert.Contains("label \"0.00\"", drawn);
+		Assert.Equal(new Quaternion(0, 0, 0, 1), Host.plane.transform.rotation);
+		// after the finish the plane is still flying when Restart is tapped
+		for (int door = 1; door <= 24; door++) Host.command("enter Porte " + door);
+		Host.command("tap 900 600");
+		Host.command("wait 2.9");
+		Assert.Equal(Vector3.zero, Host.plane.transform.position);
 	}
 
 	[Fact]
