@@ -3,7 +3,7 @@ using UnityEngine;
 public class GUIFPS : MonoBehaviour {
   
   private int fps;
-  private int curren;
+  private int frames;
   private float timeleft;
   
 	// Use this for initialization
@@ -15,12 +15,12 @@ public class GUIFPS : MonoBehaviour {
 	void Update () {
 		if(timeleft <= 0.0f)
 		{
-			fps = curren;
-			curren = 0;
+			fps = frames;
+			frames = 0;
 			timeleft = 1.0f;
 		}
 		timeleft -= Time.deltaTime;
-		curren++;
+		frames++;
 		}
 		
 		void OnGUI()
