@@ -141,7 +141,7 @@ public class PlanePlayerControls : MonoBehaviour {
 		if(horizontalOrientation){
 			
 			float tempSwap = accelerationRes.x;  
-			accelerationRes.x = -1*accelerationRes.y;   
+			accelerationRes.x = -accelerationRes.y;   
 			accelerationRes.y = tempSwap;   
 			
 		}   
@@ -358,7 +358,7 @@ public class PlanePlayerControls : MonoBehaviour {
 			AileDroite.active = false;
 			AileGauche.active = false;
 			//on arrete l'avion 
-			rigidbody.velocity = new Vector3 (0, 0, 0); 
+			rigidbody.velocity = Vector3.zero; 
 			GUI.Label(new Rect( Screen.width/5, Screen.height/2, Screen.width, Screen.height), "Game Over", gameOverText ); 
 			//bouton restart
 			gSkin.button.normal.background = RestartButton;	
